@@ -49,7 +49,7 @@ public class GameUtility : MonoBehaviour {
 	/// <param name="gameFrame">Game frame.</param>
 	/// <param name="checkList">Check list.</param>
 	/// <param name="distance">Distance.</param>
-	public static bool CheckHasCover(BaseGameFrame gameFrame,List<Vector3> checkList,float distance)
+	public static bool CheckHasCover(BaseGameFrame.BaseGameFrame gameFrame,List<Vector3> checkList,float distance)
 	{
 		var camera = Camera.main;
 		List<BallFunction> posList = new List<BallFunction> ();

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.EventSystems;
 
 /// Interface specifically for interacting with the
 /// GvrPointerPhysicsRaycaster.

@@ -25,7 +25,7 @@ public class LineRenderLogic : MonoBehaviour {
 	/// Adds a line drawn with the growing effect. With a frame, the line becomes its child and is
 	/// listed in frame.lineList; it is also always tracked here so Restart removes it.
 	/// </summary>
-	public void AddLine(Vector3 pos1,Vector3 pos2,BaseGameFrame frame=null)
+	public void AddLine(Vector3 pos1,Vector3 pos2,BaseGameFrame.BaseGameFrame frame=null)
 	{
 		var temp = GameObject.Instantiate (proto) as GameObject;
 		if(frame==null)

@@ -24,7 +24,7 @@ public class RandomCreate : MonoBehaviour
 
     private List<bool> hasActiveList;
 
-    public BaseGameFrame gameFrame;
+    public BaseGameFrame.BaseGameFrame gameFrame;
 
     private int currentActiveObjIndex;
 
@@ -41,7 +41,7 @@ public class RandomCreate : MonoBehaviour
         mainCam = Camera.main;
         proto = transform.Find("Proto").gameObject;
 
-        gameFrame = GetComponent<BaseGameFrame>();
+        gameFrame = GetComponent<BaseGameFrame.BaseGameFrame>();
         gameFrame.randomCreate = this;
         // Stored so each tilt in CreateMainCamTriangle is offset from the starting pitch and does
         // not add up.

@@ -5,7 +5,7 @@ using System.Collections;
 /// Plays the finishing sequence for this figure: the creature fades in, animates, fires the arrow,
 /// fades out, then the static constellation fades in.
 /// </summary>
-public class RenmaGame : BaseGameFrame {
+public class RenmaGame : BaseGameFrame.BaseGameFrame {
 
 	private GameObject renmaArrow;
 

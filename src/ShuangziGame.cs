@@ -5,7 +5,7 @@ using System.Collections;
 /// Both parts fade in together; only child2 is awaited, which is safe because both fades last the
 /// same 3 seconds.
 /// </summary>
-public class ShuangziGame : BaseGameFrame {
+public class ShuangziGame : BaseGameFrame.BaseGameFrame {
 
 	public GameObject moveObj;
 	public GameObject staticObj;

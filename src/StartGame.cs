@@ -1,14 +1,12 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Google.ProtocolBuffers;
-using Message;
 
 /// <summary>
 /// Start screen: hovering over the button makes it grow until it reaches x = 70, which starts the
 /// game. While not hovered, its alpha pulses.
 /// </summary>
-public class StartGame : BaseGameFrame {
+public class StartGame : BaseGameFrame.BaseGameFrame {
 
 	public static StartGame Instance = null;
 
@@ -19,7 +17,7 @@ public class StartGame : BaseGameFrame {
 
 	private GameObject restartUIObj;
 
-	public BaseGameFrame startGameFrame;
+	public BaseGameFrame.BaseGameFrame startGameFrame;
 
 	public Camera startGameCam;
 
@@ -83,7 +81,7 @@ public class StartGame : BaseGameFrame {
 
 	public void CreateMainStartTriangle()
 	{
-		startGameFrame = transform.parent.GetComponentInChildren<BaseGameFrame> ();
+		startGameFrame = transform.parent.GetComponentInChildren<BaseGameFrame.BaseGameFrame> ();
 		startGameCam = transform.GetComponentInChildren<Camera> ();
 		List<BallFunction> list = startGameFrame.ballFunctionList;
 		CheckObj.Instance.objList = new List<GameObject> ();

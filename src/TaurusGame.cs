@@ -4,7 +4,7 @@ using System.Collections;
 /// <summary>
 /// The fields are named cancer but refer to the Taurus model and its constellation.
 /// </summary>
-public class TaurusGame : BaseGameFrame {
+public class TaurusGame : BaseGameFrame.BaseGameFrame {
 
 	private GameObject cancerMoveObj;
 	private GameObject cancerStaticObj;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-public class TianxieGame : BaseGameFrame {
+public class TianxieGame : BaseGameFrame.BaseGameFrame {
 
 	private GameObject tianxieMoveObj;
 	private GameObject tianxieStaticObj;

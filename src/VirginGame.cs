@@ -4,7 +4,7 @@ using System.Collections;
 /// <summary>
 /// The creature shows at full alpha for 5 seconds between its 3-second fade-in and fade-out.
 /// </summary>
-public class VirginGame : BaseGameFrame {
+public class VirginGame : BaseGameFrame.BaseGameFrame {
 
 	public GameObject moveObj;
 	public GameObject staticObj;

@@ -79,7 +79,7 @@ namespace BaseGameFrame
         }
 
         public delegate void AlphaChangeEffectCallBack();
-        public void AlphaChangeEffect(Renderer renderer, float beginAlpha, float endAlpha, float time, AlphaChangeEffectCallBack callBack)
+        public void AlphaChangeEffect(Renderer renderer, float beginAlpha, float endAlpha, float time, AlphaChangeEffectCallBack callBack = null)
         {
             StartCoroutine(AlphaChangeEffectCoroutine(renderer, beginAlpha, endAlpha, time, callBack));
         }
@@ -101,7 +101,7 @@ namespace BaseGameFrame
         /// calls callBack. If begin equals end, the else branch exits at once and still calls back.
         /// A time of 0 jumps to endAlpha after one frame.
         /// </summary>
-        protected IEnumerator AlphaChangeEffectCoroutine(Renderer renderer, float beginAlpha, float endAlpha, float time, AlphaChangeEffectCallBack callBack)
+        protected IEnumerator AlphaChangeEffectCoroutine(Renderer renderer, float beginAlpha, float endAlpha, float time, AlphaChangeEffectCallBack callBack = null)
         {
             float curAlpha = beginAlpha;
             float curTime = 0;
