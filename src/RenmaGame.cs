@@ -16,7 +16,7 @@ public class RenmaGame : BaseGameFrame.BaseGameFrame {
 	protected override void Start ()
 	{
 		base.Start();
-		renmaArrow= GameObject.Find("renma_arrow");
+		renmaArrow= transform.Find("renma_arrow").gameObject;
 		renmaMoveObj= transform.Find("renma").gameObject;
 		renmaStaticObj= transform.Find("constellation_renma_001").gameObject;
 		renmaAnim= renmaMoveObj.GetComponent<Animation>();
