@@ -109,6 +109,7 @@ public class CheckObj : MonoBehaviour
 			{
 				BallFunction.enable = true;
 				StartGame.Instance.CheckOverStart();
+				break;
 			}
 		}
 	}
