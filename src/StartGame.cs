@@ -71,6 +71,7 @@ public class StartGame : BaseGameFrame.BaseGameFrame {
 		// After a restart the start button is skipped and play begins at once.
 		if(CheckObj.restart)
 		{
+			start = true;
 			StartCoroutine (HideLogoAndStartInTime ());
 		}
 
