@@ -10,7 +10,7 @@ public class DeerGame : BaseGameFrame.BaseGameFrame
 {
     private GameObject lu_static;
     private GameObject lu_move;
-    private GameObject starExplored;
+    private GameObject starExplode;
     private Animation lu_moveAni;
 
     protected override void Start()
@@ -19,10 +19,10 @@ public class DeerGame : BaseGameFrame.BaseGameFrame
         lu_static = transform.Find("lu_static").gameObject;
         lu_move = transform.Find("lu_move").gameObject;
         lu_moveAni = lu_move.transform.Find("lu_star").GetComponent<Animation>();
-        starExplored = transform.Find("star_explode").gameObject;
+        starExplode = transform.Find("star_explode").gameObject;
         lu_static.SetActive(false);
         lu_move.SetActive(false);
-        starExplored.SetActive(false);
+        starExplode.SetActive(false);
     }
 
     void Update()
@@ -34,7 +34,7 @@ public class DeerGame : BaseGameFrame.BaseGameFrame
     {
         lu_static.SetActive(false);
         lu_move.SetActive(false);
-        starExplored.SetActive(false);
+        starExplode.SetActive(false);
     }
 
     public override void Finish()
@@ -45,7 +45,7 @@ public class DeerGame : BaseGameFrame.BaseGameFrame
 
     IEnumerator DeerFinish()
     {
-        starExplored.SetActive(true);
+        starExplode.SetActive(true);
         lu_move.SetActive(true);
         Renderer rendererComponent = lu_move.GetComponentInChildren<Renderer>();
         Material[] materials = rendererComponent.materials;
@@ -70,7 +70,7 @@ public class DeerGame : BaseGameFrame.BaseGameFrame
         }
         lu_moveAni.Play("idle");
         yield return new WaitForSeconds(1);
-        starExplored.SetActive(false);
+        starExplode.SetActive(false);
         yield return new WaitForSeconds(2);
         lu_moveAni.CrossFade("run", 0.3f);
         (lu_move.GetComponent("SM_rotateThis") as MonoBehaviour).enabled = true;
@@ -87,13 +87,13 @@ public class DeerGame : BaseGameFrame.BaseGameFrame
         }
         lu_move.SetActive(false);
         SoundManager.Instance.PlayAppearAudio();
-        starExplored.SetActive(true);
+        starExplode.SetActive(true);
         HideAllStar();
         // AppearInTime is initialised before the still object is activated.
         lu_static.GetComponent<AppearInTime>().Init();
         lu_static.SetActive(true);
         yield return new WaitForSeconds(2);
-        starExplored.SetActive(false);
+        starExplode.SetActive(false);
         // The restart object is activated 2 s after the still picture appears.
         Game.Restart.Instance.gameObject.SetActive(true);
     }
