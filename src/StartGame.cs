@@ -66,7 +66,7 @@ public class StartGame : BaseGameFrame.BaseGameFrame {
 		restartUIObj.SetActive (false);
 
 		CameraMiddleInputManager.Instance.SetEnable (false);
-		StartCoroutine (HideAllStarEnumrator());
+		StartCoroutine (HideAllStarEnumerator());
 
 		// After a restart the start button is skipped and play begins at once.
 		if(CheckObj.restart)
@@ -104,7 +104,7 @@ public class StartGame : BaseGameFrame.BaseGameFrame {
 	/// Waits two frames so the other frames' Start methods have run before their stars are hidden,
 	/// then one more frame before the copies are made.
 	/// </summary>
-	IEnumerator HideAllStarEnumrator()
+	IEnumerator HideAllStarEnumerator()
 	{
 		yield return null;
 		yield return null;

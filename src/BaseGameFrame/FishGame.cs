@@ -38,7 +38,7 @@ namespace BaseGameFrame
         public override void Finish()
         {
             base.Finish();
-            StartCoroutine(FinishiEffect());
+            StartCoroutine(FinishEffect());
         }
 
         /// <summary>
@@ -46,7 +46,7 @@ namespace BaseGameFrame
         /// shows at one spot for 4 s. After a 2.2 s gap, a second splash appears. 4 s later
         /// everything is hidden, and the still picture fades in over 5 s.
         /// </summary>
-        IEnumerator FinishiEffect()
+        IEnumerator FinishEffect()
         {
             whaleObj.SetActive(true);
             Material[] materials = whaleRenderer.materials;
