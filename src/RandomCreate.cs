@@ -49,7 +49,7 @@ public class RandomCreate : MonoBehaviour
 
         // The stars must exist before SetStarObjOrder, which reaches starObjList through
         // orderStarIndexList.
-        CreateRandomStarTenTimes();
+        CreateRandomStars();
         SetStarObjOrder();
     }
 
@@ -71,15 +71,14 @@ public class RandomCreate : MonoBehaviour
     /// Builds eight stars. starPosList keeps their viewport coordinates and starObjList their
     /// objects, both at the same index.
     /// </summary>
-    void CreateRandomStarTenTimes()
+    void CreateRandomStars()
     {
         starObjList = new List<GameObject>();
         starPosList = new List<Vector3>();
         hasActiveList = new List<bool>();
         for (int i = 0; i < 8; i++)
         {
-            Vector3 screenCoor = CreateRandomStar();
-            starPosList.Add(screenCoor);
+            starPosList.Add(CreateRandomStar());
             hasActiveList.Add(false);
         }
         GetOrderedVectorList();
@@ -98,7 +97,7 @@ public class RandomCreate : MonoBehaviour
 
         for (int j = 0; j < starPosList.Count - 1; j++)
         {
-            int blueStarIndex = -1;
+            int nextStarIndex = -1;
             for (int i = 0; i < starPosList.Count; i++)
             {
                 int orderIndex = 0;
@@ -113,17 +112,17 @@ public class RandomCreate : MonoBehaviour
                 if (orderIndex != orderStarIndexList.Count)
                     continue;
 
-                if (blueStarIndex == -1)
+                if (nextStarIndex == -1)
                 {
-                    blueStarIndex = i;
+                    nextStarIndex = i;
                 }
                 else
                 {
-                    if (GetAngleInXY(starPosList[orderStarIndexList[j]] - starPosList[blueStarIndex], starPosList[orderStarIndexList[j]] - starPosList[i]) > 0)
-                        blueStarIndex = i;
+                    if (GetAngleInXY(starPosList[orderStarIndexList[j]] - starPosList[nextStarIndex], starPosList[orderStarIndexList[j]] - starPosList[i]) > 0)
+                        nextStarIndex = i;
                 }
             }
-            orderStarIndexList.Add(blueStarIndex);
+            orderStarIndexList.Add(nextStarIndex);
         }
     }
 
@@ -219,8 +218,7 @@ public class RandomCreate : MonoBehaviour
 
     private Vector3 GetMainCamStarWorldPos(Vector3 objWorldPos)
     {
-        Vector3 mainCamPos = mainCam.ViewportToWorldPoint(viewCam.WorldToViewportPoint(objWorldPos));
-        return mainCamPos;
+        return mainCam.ViewportToWorldPoint(viewCam.WorldToViewportPoint(objWorldPos));
     }
 
     private Vector3 GetRandomPos()
@@ -228,26 +226,25 @@ public class RandomCreate : MonoBehaviour
         float randomX = UnityEngine.Random.Range(0.4f, 0.7f);
         float randomY = UnityEngine.Random.Range(0.3f, 0.6f);
         // x and y are viewport fractions; z is the distance in world units from the view camera.
-        Vector3 randomPos = new Vector3(randomX, randomY, 1700);
-        return randomPos;
+        return new Vector3(randomX, randomY, 1700);
     }
 
     private Vector3 CreateRandomStar()
     {
         bool noSameStar = false;
-        Vector3 worldPos = new Vector3(0, 0, 0);
+        Vector3 viewportPos = new Vector3(0, 0, 0);
 
         int count = 0;
         while (!noSameStar)
         {
-            worldPos = GetRandomPos();
+            viewportPos = GetRandomPos();
 
             int index = 0;
             while (index < starPosList.Count)
             {
                 // All positions share z, so this compares only viewport x and y, and 0.05 is a
                 // fraction of the view.
-                if (Vector3.Distance(worldPos, starPosList[index]) < 0.05)
+                if (Vector3.Distance(viewportPos, starPosList[index]) < 0.05)
                 {
                     break;
                 }
@@ -260,15 +257,15 @@ public class RandomCreate : MonoBehaviour
                 noSameStar = true;
             count++;
         }
-        Vector3 screenCoor = viewCam.ViewportToWorldPoint(worldPos);
+        Vector3 worldPos = viewCam.ViewportToWorldPoint(viewportPos);
         GameObject newObj = GameObject.Instantiate(proto);
         newObj.SetActive(true);
         newObj.transform.parent = transform;
-        newObj.transform.position = screenCoor;
+        newObj.transform.position = worldPos;
         starObjList.Add(newObj);
         // Returns the viewport position rather than the world one, so the ordering works in screen
         // space.
-        return worldPos;
+        return viewportPos;
     }
 
     void Update()
