@@ -53,7 +53,6 @@ public class GameUtility : MonoBehaviour {
 	{
 		var camera = Camera.main;
 		List<BallFunction> posList = new List<BallFunction> ();
-		posList.Clear ();
 		for(int j=0;j<checkList.Count;j++)
 		{
 			int i;

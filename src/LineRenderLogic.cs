@@ -27,7 +27,7 @@ public class LineRenderLogic : MonoBehaviour {
 	/// </summary>
 	public void AddLine(Vector3 pos1,Vector3 pos2,BaseGameFrame.BaseGameFrame frame=null)
 	{
-		var temp = GameObject.Instantiate (proto) as GameObject;
+		var temp = GameObject.Instantiate (proto);
 		if(frame==null)
 		{
 			temp.transform.parent = transform;
@@ -48,7 +48,7 @@ public class LineRenderLogic : MonoBehaviour {
 	/// </summary>
 	public LineRenderGradient CreateLineObj(Vector3 pos1,Vector3 pos2)
 	{
-		var temp = GameObject.Instantiate (proto) as GameObject;
+		var temp = GameObject.Instantiate (proto);
 		LineRenderGradient gradient = temp.GetComponent<LineRenderGradient> ();
 		gradient.SetPoint (pos1, pos2,false);
 		return gradient;

@@ -88,10 +88,10 @@ public class StartGame : BaseGameFrame.BaseGameFrame {
 		CheckObj.Instance.objList = new List<GameObject> ();
 		// Each star is shifted 50 units up in world space, projected through the start camera and
 		// placed at the same viewport point of the main camera, so the copies line up on screen.
-		for (int i = 0; i < @list.Count; i++) 
+		for (int i = 0; i < list.Count; i++) 
 		{
 			Vector3 vec1 = startGameCam.WorldToViewportPoint (list [i].transform.position+new Vector3(0f,50f,0f));
-			var temp = GameObject.Instantiate (list [i].transform.parent.gameObject) as GameObject;
+			var temp = GameObject.Instantiate (list [i].transform.parent.gameObject);
 			temp.transform.position = Camera.main.ViewportToWorldPoint (vec1);
 			temp.transform.parent = CheckObj.Instance.transform;
 			CheckObj.Instance.objList.Add (temp);

@@ -34,7 +34,7 @@ namespace BaseGameFrame
                 {
                     // The clone is made and deactivated in the same frame, so its Start does not
                     // run until Restart activates a copy of it.
-                    restartObj = (GameObject)GameObject.Instantiate(gameObject);
+                    restartObj = GameObject.Instantiate(gameObject);
                     restartObj.transform.parent = transform.parent;
                     restartObj.transform.position = transform.position;
                     // The template's star list is cleared, so copies start with an empty list
@@ -86,7 +86,7 @@ namespace BaseGameFrame
 
         public virtual void Restart()
         {
-            GameObject restart = (GameObject)GameObject.Instantiate(restartObj);
+            GameObject restart = GameObject.Instantiate(restartObj);
             // restartObj is set before SetActive(true). The copy's Start therefore sees it set and
             // does not clone itself again.
             restart.GetComponent<BaseGameFrame>().restartObj = this.restartObj;
