@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test for each job of the game, played through the example's scene.</summary>
-public class JobTests
+/// <summary>One test for each thing the game does, played through the example's scene.</summary>
+public class GameplayTests
 {
     static float Alpha(GameObject obj) => obj.GetComponent<Renderer>().material.color.a;
 
